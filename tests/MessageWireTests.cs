@@ -30,6 +30,9 @@ namespace Server.Tests
             Assert.Equal(new[] { 11, 12 }, got.deck.cards.Select(c => c.cardClass));
             Assert.Equal(new[] { 2, 3 }, got.deck.cards.Select(c => c.count));
 
+            LogMessage log = Assert.IsType<LogMessage>(MessageDeserializer.deserialize(MessageSerializer.serialize(new LogMessage("sent as utf-16"))));
+            Assert.Equal("sent as utf-16", log.message);
+
             IEnumerable<Type> concrete = typeof(Message).Assembly.GetTypes()
                 .Where(t => !t.IsAbstract && typeof(Message).IsAssignableFrom(t));
             Assert.NotEmpty(concrete);

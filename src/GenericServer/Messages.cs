@@ -311,8 +311,10 @@ namespace GenericServer
 	        StringBuilder sb = new StringBuilder();	        
 	        ser.Serialize(XmlWriter.Create(sb), msg);
 			// An XmlWriter over a StringBuilder declares utf-16. The declaration becomes utf-8
-			// because deserialize parses the text as UTF-8 bytes.
-			return msg.GetType().ToString() + "&" + sb.ToString().Replace("utf-16", "utf-8");
+			// because deserialize parses the text as UTF-8 bytes; only the declaration, which
+			// holds the first utf-16, is changed, so field text stays as it is.
+			int declared = sb.ToString().IndexOf("utf-16");
+			return msg.GetType().ToString() + "&" + sb.Replace("utf-16", "utf-8", declared, 6).ToString();
 		}
 		
 		private static string UTF8ByteArrayToString(byte[] characters)
