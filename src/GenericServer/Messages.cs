@@ -260,13 +260,12 @@ namespace GenericServer
             if (delimiterIndex < 1)
                 return null;
 
-            string[] arr = new string[2];
-            arr[0] = str.Substring(0, delimiterIndex);
-            arr[1] = str.Substring(delimiterIndex + 1);
+            string typeName = str.Substring(0, delimiterIndex);
+            string xml = str.Substring(delimiterIndex + 1);
 
             // With a namespace-qualified name and no assembly, Type.GetType searches only the
             // calling assembly and mscorlib.
-            Type messageType = Type.GetType(arr[0]);
+            Type messageType = Type.GetType(typeName);
             // Limits what the received name can make XmlSerializer build to concrete Message
             // subclasses.
             if (messageType == null || messageType.IsAbstract || !typeof(Message).IsAssignableFrom(messageType))
@@ -276,7 +275,7 @@ namespace GenericServer
 
             // The XML is fed to the parser as UTF-8 bytes, which matches the utf-8 declaration
             // serialize writes.
-            MemoryStream memStream = new MemoryStream(StringToUTF8ByteArray(arr[1]));
+            MemoryStream memStream = new MemoryStream(StringToUTF8ByteArray(xml));
 			Message msg = (Message)ser.Deserialize(memStream);
 
 			// A message whose getError is non-null never comes back as a return value, only inside
@@ -289,9 +288,7 @@ namespace GenericServer
 
 		private static byte[] StringToUTF8ByteArray(string pXmlString)
 		{
-		    UTF8Encoding encoding = new UTF8Encoding();
-		    byte[] byteArray = encoding.GetBytes(pXmlString);
-            return byteArray;
+		    return new UTF8Encoding().GetBytes(pXmlString);
 		}
 	}
 
@@ -319,11 +316,7 @@ namespace GenericServer
 		
 		private static string UTF8ByteArrayToString(byte[] characters)
 		{
-		      
-		    UTF8Encoding encoding = new UTF8Encoding();
-		    string constructedString = encoding.GetString(characters, 0, characters.Length);
-		    
-		    return (constructedString);
+		    return new UTF8Encoding().GetString(characters, 0, characters.Length);
 		}
 	}
 
